@@ -63,6 +63,7 @@ namespace Kontrolki
             {
                 label1.Text = "Wyłączony";
                 label1.ForeColor = Color.Navy;
+                button1.Enabled = false;
             }
             else
             {
@@ -190,6 +191,7 @@ namespace Kontrolki
             // 
             // button1
             // 
+            this.button1.Enabled = false;
             this.button1.Location = new Point(4, 126);
             this.button1.Name = "button1";
             this.button1.Size = new Size(154, 23);

@@ -13,7 +13,7 @@ namespace Kontrolki
 
         public ColorProgressBar()
         {
-            // Colour setters only store the value and do not repaint.
+            // Colour setters store the value and repaint.
             ColourBegin = Color.Yellow;
             ColourEnd = Color.Red;
             // Minimum is set first and is clamped against the still-zero Maximum, so 0 passes;
@@ -27,13 +27,13 @@ namespace Kontrolki
         public Color ColourBegin
         {
             get { return colourBegin; }
-            set { colourBegin = value; }
+            set { colourBegin = value; this.Refresh(); }
         }
 
         public Color ColourEnd
         {
             get { return colourEnd; }
-            set { colourEnd = value; }
+            set { colourEnd = value; this.Refresh(); }
         }
 
         public int Minimum
@@ -41,12 +41,12 @@ namespace Kontrolki
             get { return minimum; }
             set
             {
-                // Minimum and Maximum only clamp against each other; the stored Value is not
-                // re-clamped when the range changes.
+                // Minimum and Maximum clamp against each other, then the stored Value is
+                // re-clamped into the new range, which repaints.
                 if (value > Maximum)
                     value = Maximum;
                 minimum = value;
-                this.Refresh();
+                Value = Value;
             }
         }
 
@@ -58,7 +58,7 @@ namespace Kontrolki
                 if (value < Minimum)
                     value = Minimum;
                 maximum = value;
-                this.Refresh();
+                Value = Value;
             }
         }
 

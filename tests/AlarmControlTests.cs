@@ -1,0 +1,97 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Kontrolki
+{
+    public class AlarmControlTests : IDisposable
+    {
+        private Form forma = new Form();
+        private AlarmControl alarm = new AlarmControl();
+        private int alarmy;
+
+        public AlarmControlTests()
+        {
+            alarm.Alarm += (s, e) => alarmy++;
+            forma.Controls.Add(alarm);
+            forma.Show();
+        }
+
+        public void Dispose()
+        {
+            forma.Dispose();
+        }
+
+        private Control Status { get { return alarm.Controls["label1"]; } }
+
+        private Control Drzemka { get { return alarm.Controls["button1"]; } }
+
+        // Pumps messages, so the one-second timer ticks, until the condition holds or 5 s pass.
+        private static bool Czekaj(Func<bool> warunek)
+        {
+            DateTime koniec = DateTime.Now.AddSeconds(5);
+            while (!warunek() && DateTime.Now < koniec)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return warunek();
+        }
+
+        // Only today's hour and minute are stored: waits while now plus the given minutes is
+        // tomorrow, when no time ahead can be set.
+        private static void PoPółnocy(int minut)
+        {
+            while (DateTime.Now.AddMinutes(minut).Date != DateTime.Today)
+                Thread.Sleep(1000);
+        }
+
+        [Fact]
+        public void WyłączonyICzuwanie()
+        {
+            Assert.True(Czekaj(() => Status.Text == "Wyłączony"));
+            Assert.False(Drzemka.Enabled);
+
+            PoPółnocy(2);
+            alarm.CzasAlarmu = DateTime.Today.AddHours(23).AddMinutes(59);
+            alarm.AlarmWłączony = true;
+            Assert.True(Czekaj(() => Status.Text == "Czuwanie"));
+            Assert.Equal(0, alarmy);
+            Assert.False(Drzemka.Enabled);
+        }
+
+        [Fact]
+        public void AlarmDzwoniIWyłączenieGoCisza()
+        {
+            alarm.CzasAlarmu = DateTime.Today;
+            alarm.AlarmWłączony = true;
+            Assert.True(Czekaj(() => Status.Text == "Alarm!"));
+            Assert.True(alarmy > 0);
+            Assert.True(Drzemka.Enabled);
+
+            alarm.AlarmWłączony = false;
+            Assert.True(Czekaj(() => Status.Text == "Wyłączony"));
+            Assert.False(Drzemka.Enabled);
+        }
+
+        [Fact]
+        public void DrzemkaDziewięćMinutDalej()
+        {
+            PoPółnocy(10);
+            alarm.CzasAlarmu = DateTime.Today;
+            alarm.AlarmWłączony = true;
+            Assert.True(Czekaj(() => Drzemka.Enabled));
+
+            string przed = DateTime.Now.AddMinutes(9).ToString("HH:mm");
+            ((Button)Drzemka).PerformClick();
+            string po = DateTime.Now.AddMinutes(9).ToString("HH:mm");
+
+            Assert.Contains(alarm.CzasAlarmu.ToString("HH:mm"), new[] { przed, po });
+            Assert.False(Drzemka.Enabled);
+            Assert.True(Czekaj(() => Status.Text == "Czuwanie"));
+        }
+    }
+}

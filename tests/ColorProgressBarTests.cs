@@ -9,8 +9,8 @@ namespace Kontrolki
 
         private Bitmap Rysuj()
         {
-            Bitmap bitmapa = new Bitmap(200, 20);
-            pasek.DrawToBitmap(bitmapa, new Rectangle(0, 0, 200, 20));
+            Bitmap bitmapa = new Bitmap(pasek.Width, pasek.Height);
+            pasek.DrawToBitmap(bitmapa, new Rectangle(Point.Empty, pasek.Size));
             return bitmapa;
         }
 

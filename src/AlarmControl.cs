@@ -15,11 +15,14 @@ namespace Kontrolki
         private Button button1;
         private Timer timer1;
         private System.ComponentModel.IContainer components = null;
+        // When the alarm was last off or its time set: the alarm time is counted from here.
+        private DateTime odCzasu;
 
         public AlarmControl()
         {
             InitializeComponent();
             DateTime now = DateTime.Now;
+            odCzasu = now;
             DateTime zaMinute = now.AddMinutes(1);
 
             // Defaults one minute ahead, so arming right away gives a quick test without firing at
@@ -32,13 +35,15 @@ namespace Kontrolki
         {
             get
             {
-                // Always today's date with seconds zeroed; only hour and minute are stored, in the
-                // two up-down controls.
-                DateTime d = DateTime.Today;
-                return new DateTime(d.Year, d.Month, d.Day, (int)nudGodziny.Value, (int)nudMinuty.Value, 0);
+                // Seconds zeroed; only hour and minute are stored, in the two up-down controls. A
+                // minute already over when the alarm was last off or set means the next day.
+                DateTime d = odCzasu.Date;
+                DateTime czas = new DateTime(d.Year, d.Month, d.Day, (int)nudGodziny.Value, (int)nudMinuty.Value, 0);
+                return czas.AddMinutes(1) <= odCzasu ? czas.AddDays(1) : czas;
             }
             set
             {
+                odCzasu = DateTime.Now;
                 nudGodziny.Value = value.Hour;
                 nudMinuty.Value = value.Minute;
             }
@@ -64,6 +69,7 @@ namespace Kontrolki
                 label1.Text = "Wyłączony";
                 label1.ForeColor = Color.Navy;
                 button1.Enabled = false;
+                odCzasu = DateTime.Now;
             }
             else
             {

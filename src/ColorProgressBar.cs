@@ -95,8 +95,8 @@ namespace Kontrolki
                 int G = (int)((1.0f - scale) * ColourBegin.G + scale * ColourEnd.G);
                 int B = (int)((1.0f - scale) * ColourBegin.B + scale * ColourEnd.B);
 
-                Pen pen = new Pen(Color.FromArgb(R, G, B));
-                gr.DrawLine(pen, i, 0, i, this.Height - 1);
+                using (Pen pen = new Pen(Color.FromArgb(R, G, B)))
+                    gr.DrawLine(pen, i, 0, i, this.Height - 1);
             }
         }
 

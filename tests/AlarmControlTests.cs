@@ -41,32 +41,33 @@ namespace Kontrolki
             return warunek();
         }
 
-        // Only today's hour and minute are stored: waits while now plus the given minutes is
-        // tomorrow, when no time ahead can be set.
-        private static void PoPółnocy(int minut)
-        {
-            while (DateTime.Now.AddMinutes(minut).Date != DateTime.Today)
-                Thread.Sleep(1000);
-        }
-
         [Fact]
         public void WyłączonyICzuwanie()
         {
             Assert.True(Czekaj(() => Status.Text == "Wyłączony"));
             Assert.False(Drzemka.Enabled);
 
-            PoPółnocy(2);
-            alarm.CzasAlarmu = DateTime.Today.AddHours(23).AddMinutes(59);
+            alarm.CzasAlarmu = DateTime.Now.AddMinutes(2);
             alarm.AlarmWłączony = true;
             Assert.True(Czekaj(() => Status.Text == "Czuwanie"));
             Assert.Equal(0, alarmy);
             Assert.False(Drzemka.Enabled);
+
+            // Off, set on the up-downs to an hour ago and armed: that time comes tomorrow.
+            alarm.AlarmWłączony = false;
+            Assert.True(Czekaj(() => Status.Text == "Wyłączony"));
+            DateTime godzinęTemu = DateTime.Now.AddHours(-1);
+            ((NumericUpDown)alarm.Controls["nudGodziny"]).Value = godzinęTemu.Hour;
+            ((NumericUpDown)alarm.Controls["nudMinuty"]).Value = godzinęTemu.Minute;
+            alarm.AlarmWłączony = true;
+            Assert.True(Czekaj(() => Status.Text == "Czuwanie"));
+            Assert.Equal(0, alarmy);
         }
 
         [Fact]
         public void AlarmDzwoniIWyłączenieGoCisza()
         {
-            alarm.CzasAlarmu = DateTime.Today;
+            alarm.CzasAlarmu = DateTime.Now;
             alarm.AlarmWłączony = true;
             Assert.True(Czekaj(() => Status.Text == "Alarm!"));
             Assert.True(alarmy > 0);
@@ -80,8 +81,7 @@ namespace Kontrolki
         [Fact]
         public void DrzemkaDziewięćMinutDalej()
         {
-            PoPółnocy(10);
-            alarm.CzasAlarmu = DateTime.Today;
+            alarm.CzasAlarmu = DateTime.Now;
             alarm.AlarmWłączony = true;
             Assert.True(Czekaj(() => Drzemka.Enabled));
 

@@ -83,9 +83,9 @@ namespace Kontrolki
             Graphics gr = e.Graphics;
 
             // Fraction filled: Value 50 in 0..100 gives 0.5.
-            float value = (float)(Value - Minimum) / (float)(Maximum - Minimum);
+            float fraction = (float)(Value - Minimum) / (float)(Maximum - Minimum);
 
-            for (int i = 0; i < this.Width * value; i++)
+            for (int i = 0; i < this.Width * fraction; i++)
             {
                 // Scaled by the full width, not the filled part, so each column keeps its colour
                 // whatever Value is. At width 200 and 0.5, columns 0..99 are drawn and ColourEnd

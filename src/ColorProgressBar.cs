@@ -83,14 +83,14 @@ namespace Kontrolki
             Graphics gr = e.Graphics;
 
             // Fraction filled: Value 50 in 0..100 gives 0.5.
-            float fraction = (float)(Value - Minimum) / (float)(Maximum - Minimum);
+            float fraction = (float)(Value - Minimum) / (Maximum - Minimum);
 
             for (int i = 0; i < this.Width * fraction; i++)
             {
                 // Scaled by the full width, not the filled part, so each column keeps its colour
                 // whatever Value is. At width 200 and 0.5, columns 0..99 are drawn and ColourEnd
                 // appears only when the bar is full.
-                float scale = (float)i / (float)this.Width;
+                float scale = (float)i / this.Width;
                 int R = (int)((1.0f - scale) * ColourBegin.R + scale * ColourEnd.R);
                 int G = (int)((1.0f - scale) * ColourBegin.G + scale * ColourEnd.G);
                 int B = (int)((1.0f - scale) * ColourBegin.B + scale * ColourEnd.B);

@@ -73,10 +73,9 @@ namespace Kontrolki
             }
             else
             {
-                DateTime teraz = DateTime.Now;
                 // Once the time is reached this stays true, so while armed the Alarm event is
                 // raised on every tick until snoozed or disarmed.
-                if (teraz >= CzasAlarmu)
+                if (DateTime.Now >= CzasAlarmu)
                 {
                     label1.Text = "Alarm!";
                     label1.ForeColor = Color.Red;
